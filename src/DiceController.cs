@@ -14,9 +14,6 @@ public class DiceController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Timer() adds to the count while grounded, and the line below calls it again, so grounded
-        // time builds up twice per frame.
-        Timer();
         // After 3 grounded seconds the dice jumps toward the player with 1300 up and 100 sideways,
         // then the count resets.
         if (Timer() >= 3)

@@ -94,8 +94,8 @@ public class EnemySpawner : MonoBehaviour
         }
 
 
-        // Random.Range on ints excludes the upper end, so the last spawn point is never chosen.
-        pickSpawner = UnityEngine.Random.Range(0, (spawnPoints.Length - 1));
+        // Random.Range on ints excludes the upper end, so this picks from every spawn point.
+        pickSpawner = UnityEngine.Random.Range(0, spawnPoints.Length);
         for (int i = 0; i < batch; i++)
         {
             // Nothing spawns within 10 units of the player, and the cooldown only resets when
