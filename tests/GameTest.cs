@@ -53,4 +53,15 @@ public abstract class GameTest
     {
         moved.transform.position = new Vector3(x, y, 0);
     }
+
+    /// <summary>
+    /// The player steps back to the origin and then to x, so that what is at x sees it enter anew.
+    /// </summary>
+    protected void Reenter(float x)
+    {
+        MoveTo(player, 0, 0);
+        Run(1);
+        MoveTo(player, x, 0);
+        Run(1);
+    }
 }

@@ -80,22 +80,15 @@ public class PlayerTests : GameTest
     public void TouchingAnEnemyCostsItsDamageUnlessBlockedAndCanEndTheRun()
     {
         Spawn(Program.Enemy("Target", 100, 4, coins), 5, 0);
-        void Touch()
-        {
-            MoveTo(player, 0, 0);
-            Run(1);
-            MoveTo(player, 5, 0);
-            Run(1);
-        }
-        Touch();
+        Reenter(5);
         Assert.Equal(15f, PlayerStats.currentPlayerHealth);
         PlayerStats.playerBlockChance = 100;
-        Touch();
+        Reenter(5);
         Assert.Equal(15f, PlayerStats.currentPlayerHealth);
         PlayerStats.playerBlockChance = 0;
         PlayerStats.currentPlayerHealth = 5;
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
-        Touch();
+        Reenter(5);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
     }

@@ -18,21 +18,14 @@ public class WorldTests : GameTest
         Assert.True(stage.activeSelf);
         Assert.False(hub.activeSelf);
         Assert.Equal((1, 30, 10f), (GameManager.stage, GameManager.stageTimer, camera.orthographicSize));
-        void Reenter()
-        {
-            MoveTo(player, 0, 0);
-            Run(1);
-            MoveTo(player, 3, 0);
-            Run(1);
-        }
-        Reenter();
+        Reenter(3);
         Assert.False(stagePrompt.activeSelf);
         GameManager.stageTimer = 0;
         GameManager.count = 1;
-        Reenter();
+        Reenter(3);
         Assert.False(stagePrompt.activeSelf);
         GameManager.count = 0;
-        Reenter();
+        Reenter(3);
         Assert.True(stagePrompt.activeSelf);
         PlayerStats.currentPlayerHealth = 3;
         PlayerStats.dashes = 0;
