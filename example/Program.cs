@@ -12,7 +12,7 @@ public static class Program
 {
     private static readonly string[] itemTypes = { "Water", "FuzzyDice", "Ring", "Jack", "Queen", "King", "SunGlasses", "Necklace", "PoolStick", "Ace", "GlassDiamond", "DeckOfCards", "Phone" };
     private static readonly Dictionary<BatAttack, float> batClips = new Dictionary<BatAttack, float>();
-    private static List<GameObject> prompts = new List<GameObject>();
+    private static readonly List<GameObject> prompts = new List<GameObject>();
     private static GameObject hub;
     private static Image[] slots;
 
@@ -109,7 +109,7 @@ public static class Program
     /// </summary>
     public static void BuildScene()
     {
-        prompts = new List<GameObject>();
+        prompts.Clear();
         hub = Make("MainHub", 0, 0);
         var stage = Make("Stage", 0, 0);
         stage.SetActive(false);

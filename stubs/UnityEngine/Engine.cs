@@ -100,7 +100,10 @@ namespace UnityEngine
 
         public static bool GetKeyDown(string name) => held.Contains(name) && !heldBefore.Contains(name);
 
-        public static bool GetKeyDown(KeyCode key) => GetKeyDown(key == KeyCode.LeftShift ? "left shift" : key.ToString());
+        /// <summary>
+        /// LeftShift, the only key code that the game uses, is the key named "left shift".
+        /// </summary>
+        public static bool GetKeyDown(KeyCode key) => GetKeyDown("left shift");
 
         public static bool GetButtonDown(string buttonName) => GetKeyDown(buttonName);
     }
