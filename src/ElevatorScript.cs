@@ -10,6 +10,7 @@ public class ElevatorScript : MonoBehaviour
     /// elevator from sending the player straight back.
     /// </summary>
     private static float timer;
+    private static int lastFrame;
 
     // Start is called before the first frame update
     void Start()
@@ -23,11 +24,12 @@ public class ElevatorScript : MonoBehaviour
         if(text.activeSelf == true && Input.GetKeyDown("e") && timer <= 0)
         {
             GameManager.player.transform.position = destination;
-            // One second cooldown, counted down in Update.
+            // One second cooldown, counted down in Update by one elevator a frame.
             timer = 1f;
         }
-        if (timer > 0)
+        if (timer > 0 && lastFrame != Time.frameCount)
         {
+            lastFrame = Time.frameCount;
             timer -= 1 * Time.deltaTime;
         }
     }

@@ -27,11 +27,10 @@ public class PlayerAttack : MonoBehaviour
         {
             attackDelay = 0.5f;
             PlayerStats.isAttacking = true;
-            // One crit roll covers every enemy in range; 0–99 ≤ critChance, so a chance of 0 still
-            // crits 1% of the time.
+            // One crit roll covers every enemy in range; a roll of 0–99 under critChance crits.
             if (enemies.Count > 0)
             {
-                if (Random.Range(0, 100) <= PlayerStats.playerCritChance)
+                if (Random.Range(0, 100) < PlayerStats.playerCritChance)
                 {
                     // TakeDamage can destroy an enemy mid-loop; the list entry stays until its
                     // trigger-exit removes it.

@@ -62,6 +62,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
+        public static int frameCount { get; internal set; }
         public static float timeScale = 1;
     }
 
@@ -135,6 +136,7 @@ namespace UnityEngine
         /// </summary>
         public static void Frame(float length, params string[] held)
         {
+            Time.frameCount++;
             Time.deltaTime = length * Time.timeScale;
             Input.heldBefore = Input.held;
             Input.held = new HashSet<string>(held);
