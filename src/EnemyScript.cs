@@ -121,19 +121,19 @@ public class EnemyScript : MonoBehaviour
 
     private void SpawnCoin()
     {
-        int possion = UnityEngine.Random.Range(0, 100);
+        int roll = UnityEngine.Random.Range(0, 100);
         // The drop chance is about playerLuck percent (0–99 ≤ luck); the tiers then use the offset
         // luck-20, e.g. luck 30 gives legendary ≤7 and rare ≤26.
-        if (possion <= PlayerStats.playerLuck)
+        if (roll <= PlayerStats.playerLuck)
         {
-            possion = UnityEngine.Random.Range(0, 100);
-            if (possion <= (5 + (PlayerStats.playerLuck - 20)/5))
+            roll = UnityEngine.Random.Range(0, 100);
+            if (roll <= (5 + (PlayerStats.playerLuck - 20)/5))
             {
                 Instantiate(legendaryCoin, parent.transform.position, transform.rotation);
                 return;
             }
 
-            if (possion <= 25 + (PlayerStats.playerLuck - 20)/10)
+            if (roll <= 25 + (PlayerStats.playerLuck - 20)/10)
             {
                 Instantiate(rareCoin, parent.transform.position, transform.rotation);
                 return;

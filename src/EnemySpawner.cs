@@ -44,12 +44,12 @@ public class EnemySpawner : MonoBehaviour
         // the rest one.
         if (GameManager.stage >= 30)
         {
-            int possion = UnityEngine.Random.Range(0, 100);
-            if (possion <= 30)
+            int roll = UnityEngine.Random.Range(0, 100);
+            if (roll <= 30)
             {
                 batch = 3;
             }
-            else if (possion <= 80)
+            else if (roll <= 80)
             {
                 batch = 2;
             }
@@ -60,12 +60,12 @@ public class EnemySpawner : MonoBehaviour
         }
         else if (GameManager.stage >= 20)
         {
-            int possion = UnityEngine.Random.Range(0,100);
-            if (possion <= 10)
+            int roll = UnityEngine.Random.Range(0,100);
+            if (roll <= 10)
             {
                 batch = 3;
             }
-            else if(possion <= 40)
+            else if(roll <= 40)
             {
                 batch = 2;
             }
@@ -77,8 +77,8 @@ public class EnemySpawner : MonoBehaviour
         }
         else if (GameManager.stage >= 10)
         {
-            int possion = UnityEngine.Random.Range(0, 100);
-            if (possion <= 20)
+            int roll = UnityEngine.Random.Range(0, 100);
+            if (roll <= 20)
             {
                 batch = 2;
             }
