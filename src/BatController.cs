@@ -47,7 +47,7 @@ public class BatController : MonoBehaviour
             MoveTowardsUpperPoint();
         }
         CheckForPlayer();
-        ChackThis();
+        CheckThis();
         // When the player and the bat are on different bands, chasing stops so that the branches
         // above move the bat to the player's band.
         if (playerOnGroundLevel == true && thisOnGroundLevel == false || playerOnGroundLevel == false && thisOnGroundLevel == true)
@@ -141,7 +141,7 @@ public class BatController : MonoBehaviour
         }
     }
 
-    private void ChackThis()
+    private void CheckThis()
     {
         if (bat.transform.position.y > -3f && bat.transform.position.y < 5f)
         {
