@@ -89,7 +89,7 @@ public static class Program
         Console.WriteLine($"{(hub.activeSelf ? "hub" : "stage")} | player {position.x:0.##}, {position.y:0.##} | health {PlayerStats.currentPlayerHealth:0.#}/{PlayerStats.maxPlayerHealth:0.#}"
             + $" | dashes {PlayerStats.dashes} | stage {GameManager.stage} | timer {GameManager.stageTimer} | alive {GameManager.count} | kills {GameManager.kills}"
             + $" | coins {PlayerStats.commonCoins}/{PlayerStats.rareCoins}/{PlayerStats.legendaryCoins} | prompt {(prompts.Any(p => p.activeInHierarchy) ? "shown" : "hidden")}"
-            + $" | hud [{string.Join(", ", hud)}] | damage {PlayerStats.playerDamage:0.##} speed {PlayerStats.playerSpeed:0.##} crit {PlayerStats.playerCritChance:0.##}% x{PlayerStats.playerCritMultilier:0.##}"
+            + $" | hud [{string.Join(", ", hud)}] | damage {PlayerStats.playerDamage:0.##} speed {PlayerStats.playerSpeed:0.##} crit {PlayerStats.playerCritChance:0.##}% x{PlayerStats.playerCritMultiplier:0.##}"
             + $" block {PlayerStats.playerBlockChance:0.##} healing {PlayerStats.playerHealingFactor:0.##} aoe {PlayerStats.playerAOEDamage:0.##} luck {PlayerStats.playerLuck:0.##}");
         var enemies = UnityEngine.Object.FindObjectsOfType<EnemyScript>().Select(e => e.transform.parent.gameObject)
             .Concat(UnityEngine.Object.FindObjectsOfType<Card>().Select(c => c.gameObject));

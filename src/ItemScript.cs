@@ -94,7 +94,7 @@ public class ItemScript : MonoBehaviour
         }
         if (itemType == "SunGlasses")
         {
-            PlayerStats.playerCritMultilier += 0.1f;
+            PlayerStats.playerCritMultiplier += 0.1f;
             ui.Glasses(sprite);
         }
         if (itemType == "Necklace")

@@ -36,7 +36,7 @@ public class PlayerAttack : MonoBehaviour
                     // trigger-exit removes it.
                     for(int i = 0; i < enemies.Count; i++)
                     {
-                        enemies[i].GetComponent<EnemyScript>().TakeDamage(PlayerStats.playerDamage * PlayerStats.playerCritMultilier);
+                        enemies[i].GetComponent<EnemyScript>().TakeDamage(PlayerStats.playerDamage * PlayerStats.playerCritMultiplier);
                     }
                     
                 }

@@ -7,7 +7,7 @@ public class PlayerStats : MonoBehaviour
     public static float playerDamage;
     public static float playerSpeed;
     public static float playerCritChance;
-    public static float playerCritMultilier;
+    public static float playerCritMultiplier;
     public static float playerBlockChance;
     public static float playerHealingFactor;
     public static float playerAOEDamage;
@@ -36,7 +36,7 @@ public class PlayerStats : MonoBehaviour
         playerDamage = 5;
         playerSpeed = 5;
         playerCritChance = 10;
-        playerCritMultilier = 1.5f;
+        playerCritMultiplier = 1.5f;
         playerBlockChance = 0;
         playerHealingFactor = 0;
         playerAOEDamage = 0;

@@ -10,7 +10,7 @@ public class ItemTests : GameTest
     [InlineData("Jack", "playerCritChance", 15f)]
     [InlineData("Queen", "maxPlayerHealth", 24f, "currentPlayerHealth", 24f)]
     [InlineData("King", "playerDamage", 6f)]
-    [InlineData("SunGlasses", "playerCritMultilier", 1.6f)]
+    [InlineData("SunGlasses", "playerCritMultiplier", 1.6f)]
     [InlineData("Necklace", "maxPlayerHealth", 22f, "currentPlayerHealth", 22f)]
     [InlineData("PoolStick", "playerDamage", 10f)]
     [InlineData("Ace", "playerCritChance", 20f, "maxPlayerHealth", 28f, "currentPlayerHealth", 28f, "playerDamage", 7f)]

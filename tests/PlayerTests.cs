@@ -73,7 +73,7 @@ public class PlayerTests : GameTest
         Run(1);
         PlayerStats.playerCritChance = 100;
         Host.Frame(0.1f, "Fire1");
-        Assert.Equal(PlayerStats.playerDamage * (1 + PlayerStats.playerCritMultilier), GameManager.totalDamageDealt);
+        Assert.Equal(PlayerStats.playerDamage * (1 + PlayerStats.playerCritMultiplier), GameManager.totalDamageDealt);
     }
 
     [Fact]
