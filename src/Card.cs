@@ -10,14 +10,14 @@ public class Card : MonoBehaviour
         // The horizontal force scales with the x distance to the player, e.g. a distance of 5
         // gives 12 sideways.
         distance = GameManager.player.transform.position.x - transform.position.x;
-        GetComponent<Rigidbody2D>().AddForce(new Vector2((distance) * 2.4f, 100));
+        GetComponent<Rigidbody2D>().AddForce(new Vector2(distance * 2.4f, 100));
     }
 
     private void Awake()
     {
         // The card assumes its parent's first child holds the EnemyScript that deals the card's
         // damage.
-        hitBox = gameObject.transform.parent.transform.GetChild(0);
+        hitBox = transform.parent.GetChild(0);
     }
 
     private void LateUpdate()
@@ -27,7 +27,7 @@ public class Card : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        transform.Rotate(0, 0, (500) * Time.deltaTime);
+        transform.Rotate(0, 0, 500 * Time.deltaTime);
     }
 
     private void OnTriggerEnter2D(Collider2D other)

@@ -26,7 +26,7 @@ public class CardLauncherScript : MonoBehaviour
         if(delay <= 0)
         {
             // The card is parented to the launcher, which Card.Awake relies on to find the hitbox.
-            Instantiate(card, new Vector2(transform.position.x, transform.position.y - 4), transform.rotation, gameObject.transform);
+            Instantiate(card, new Vector2(transform.position.x, transform.position.y - 4), transform.rotation, transform);
             delay = 5;
         }
     }

@@ -57,7 +57,7 @@ public class EnemyScript : MonoBehaviour
         if(PlayerStats.playerAOEDamage > 0 && Time.timeScale == 1)
         {
             aoeTimer -= 1 * Time.deltaTime;
-            if (aoeTimer <= 0 && Vector2.Distance((Vector2)GameManager.player.transform.position, (Vector2)gameObject.transform.position) <= 7)
+            if (aoeTimer <= 0 && Vector2.Distance(GameManager.player.transform.position, transform.position) <= 7)
             {
                 TakeDamage(PlayerStats.playerDamage * PlayerStats.playerAOEDamage);
                 aoeTimer = 1;

@@ -27,7 +27,7 @@ public class EnemySpawner : MonoBehaviour
         // 29 and 1 or 2 after, so later stages spawn sooner. Past stage 60 the threshold is 2.
         if(GameManager.stage <= 60)
         {
-            if (timer <= (GameManager.stage) / 30 && GameManager.stageTimer > 0)
+            if (timer <= GameManager.stage / 30 && GameManager.stageTimer > 0)
             {
                 SpawnEnemy();
             }
@@ -100,7 +100,7 @@ public class EnemySpawner : MonoBehaviour
         {
             // Nothing spawns within 10 units of the player, and the cooldown only resets when
             // something spawns, so a close spawner is retried on the next frame.
-            if (Vector2.Distance((Vector2)spawnPoints[pickSpawner].transform.position, (Vector2)GameManager.player.transform.position) > 10)
+            if (Vector2.Distance(spawnPoints[pickSpawner].transform.position, GameManager.player.transform.position) > 10)
             {
                 randomEnemy = UnityEngine.Random.Range(0, 3);
                 Instantiate(spawns[randomEnemy], spawnPoints[pickSpawner].transform.position, transform.rotation);
