@@ -46,7 +46,7 @@ public class PlayerMovment : MonoBehaviour
         move = Vector3.zero;
         if (Input.GetKey("d"))
         {
-            move = new Vector3((PlayerStats.playerSpeed * Time.deltaTime), 0, 0);
+            move = new Vector3(PlayerStats.playerSpeed * Time.deltaTime, 0, 0);
             if(movingRight == false && Time.timeScale == 1)
             {
                 movingRight = true;
@@ -91,7 +91,7 @@ public class PlayerMovment : MonoBehaviour
             isMoving = false;
         }
 
-            animator.SetBool("isGrounded", GetComponent<PlayerMovment>().isGrounded);
+        animator.SetBool("isGrounded", isGrounded);
 
 
     }
@@ -144,14 +144,12 @@ public class PlayerMovment : MonoBehaviour
             Debug.Log(PlayerStats.dashes);
             if (Input.GetKey("a"))
             {
-                move = new Vector2((transform.position.x - PlayerStats.playerSpeed/1.0f), transform.position.y);
-                transform.position = move;
+                transform.position = new Vector2(transform.position.x - PlayerStats.playerSpeed, transform.position.y);
             }
 
             if (Input.GetKey("d"))
             {
-                move = new Vector2((transform.position.x + PlayerStats.playerSpeed/1.0f), transform.position.y);
-                transform.position = move;
+                transform.position = new Vector2(transform.position.x + PlayerStats.playerSpeed, transform.position.y);
             }
 
         }
